@@ -28,7 +28,6 @@ namespace SilverlightApplication2.Web
             {
                 //get the full path
                 path = Path.GetFullPath(path);
-                context.Session["path"] = path;
 
                 //set the search pattern
                 if (pattern == null || pattern == "") pattern = "*.*";
@@ -36,6 +35,7 @@ namespace SilverlightApplication2.Web
                 //check to ensure the path is valid
                 if (Directory.Exists(path))
                 {
+                    context.Session["path"] = path;
                     //get the directories and append the directory prefix onto the filename
                     string[] directories = Directory.GetDirectories(path);
                     for (int i = 0; i < directories.Length; i++)

@@ -37,6 +37,8 @@ class Service1Test
         Service1 session = NewSession();
         Check("a folder and a pattern", () => Lists(session.GetFiles(dir, "*.txt"), "..", dir, "<> sub", "a.txt"));
         Check("a relative path, no pattern", () => Lists(session.GetFiles("sub", ""), "..", sub, "c.txt", "d.log"));
+        Check("a missing folder", () => Lists(session.GetFiles("nope", ""), Path.Combine(sub, "nope"), "path does not exist")
+            && Lists(session.GetFiles(".", "*.log"), "..", sub, "d.log"));
         Check("an empty path", () => session.GetFiles("", "").Skip(1).SequenceEqual(new[] { "path:  is invalid", "Please try again" }));
         Check("a new session starts in the site", () => NewSession().GetFiles(".", "")[1] == Directory.GetCurrentDirectory());
         Directory.Delete(dir, true);
