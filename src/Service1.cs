@@ -14,7 +14,7 @@ namespace SilverlightApplication2.Web
         public string[] GetFiles(string path, string pattern)
         {
             HttpContext context = HttpContext.Current;
-            bool hasBeenInit = context.Session.IsNewSession == false;
+            bool hasBeenInit = context.Session["path"] != null;
             if (!hasBeenInit)
             {
                 Directory.SetCurrentDirectory(context.Server.MapPath("."));

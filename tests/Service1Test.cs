@@ -39,8 +39,9 @@ class Service1Test
         Check("a relative path, no pattern", () => Lists(session.GetFiles("sub", ""), "..", sub, "c.txt", "d.log"));
         Check("a missing folder", () => Lists(session.GetFiles("nope", ""), Path.Combine(sub, "nope"), "path does not exist")
             && Lists(session.GetFiles(".", "*.log"), "..", sub, "d.log"));
-        Check("an empty path", () => session.GetFiles("", "").Skip(1).SequenceEqual(new[] { "path:  is invalid", "Please try again" }));
-        Check("a new session starts in the site", () => NewSession().GetFiles(".", "")[1] == Directory.GetCurrentDirectory());
+        Service1 fresh = NewSession();
+        Check("a new session: an empty path, then the site", () => fresh.GetFiles("", "").Skip(1).SequenceEqual(new[] { "path:  is invalid", "Please try again" })
+            && fresh.GetFiles(".", "")[1] == Directory.GetCurrentDirectory());
         Directory.Delete(dir, true);
         Console.WriteLine(passed + " passed, " + failed + " failed");
         Environment.Exit(failed == 0 ? 0 : 1);
