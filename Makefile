@@ -13,7 +13,7 @@ run: $(DLL)
 test: $(DLL)
 	mcs -out:bin/Service1Test.exe -r:System.ServiceModel -r:$(DLL) tests/Service1Test.cs
 	$(FASTCGI) & f=$$!; $(NGINX) & n=$$!; \
-	for port in 9000 8080; do until echo > /dev/tcp/127.0.0.1/$$port; do sleep 1; done 2>/dev/null; done; \
+	timeout 60 bash -c 'for port in 9000 8080; do until echo > /dev/tcp/127.0.0.1/$$port; do sleep 1; done 2>/dev/null; done'; \
 	mono bin/Service1Test.exe; r=$$?; kill $$f $$n; exit $$r
 
 .PHONY: run test
