@@ -1,5 +1,5 @@
-// Stand-in for WCF's ASP.NET compatibility mode, which Mono's WCF host lacks (it runs operations
-// off the request thread, without HttpContext.Current or session): answers the SOAP 1.1 GetFiles call.
+// Stand-in for WCF's ASP.NET compatibility mode, which Mono's WCF host lacks (its operations get no
+// HttpContext.Current or session): answers the SOAP 1.1 GetFiles call.
 using System.Linq;
 using System.Web;
 using System.Web.SessionState;

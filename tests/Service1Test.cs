@@ -1,4 +1,3 @@
-// Calls the running site as a .NET caller does.
 using System;
 using System.IO;
 using System.Linq;
