@@ -15,19 +15,20 @@ namespace SilverlightApplication2.Web
         {
             HttpContext context = HttpContext.Current;
             bool hasBeenInit = context.Session["path"] != null;
+            string current;
             if (!hasBeenInit)
             {
-                Directory.SetCurrentDirectory(context.Server.MapPath("."));
+                current = context.Server.MapPath(".");
             }
             else
             {
-                Directory.SetCurrentDirectory((string)context.Session["path"]);
+                current = (string)context.Session["path"];
             }
 
             try
             {
                 //get the full path
-                path = Path.GetFullPath(path);
+                path = Path.GetFullPath(path == "" ? path : Path.Combine(current, path));
 
                 //set the search pattern
                 if (pattern == null || pattern == "") pattern = "*.*";
@@ -48,7 +49,6 @@ namespace SilverlightApplication2.Web
 
                     //combine it all together
                     List<string> allfiles = new List<string>();
-                    Directory.SetCurrentDirectory(path);
                     allfiles.Add("..");
                     allfiles.Add(path);
                     allfiles.AddRange(directories);

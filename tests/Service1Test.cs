@@ -38,6 +38,8 @@ class Service1Test
         Check("a relative path, no pattern", () => Lists(session.GetFiles("sub", ""), "..", sub, "c.txt", "d.log"));
         Check("a missing folder", () => Lists(session.GetFiles("nope", ""), Path.Combine(sub, "nope"), "path does not exist")
             && Lists(session.GetFiles(".", "*.log"), "..", sub, "d.log"));
+        Directory.Delete(sub, true);
+        Check("a deleted folder", () => Lists(session.GetFiles(".", ""), sub, "path does not exist"));
         Service1 fresh = NewSession();
         Check("a new session: an empty path, then the site", () => fresh.GetFiles("", "").Skip(1).SequenceEqual(new[] { "path:  is invalid", "Please try again" })
             && fresh.GetFiles(".", "")[1] == Directory.GetCurrentDirectory());
